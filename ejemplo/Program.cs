@@ -15,14 +15,12 @@ string linea;
 while (!salir && (linea = Console.ReadLine()) != null)
 {
     linea = linea.Trim();
-    BotonAgregarPoderController.Type tipo;
-    KeyCode tecla;
     BotonAgregarPoderController boton = null;
     if (int.TryParse(linea, out int frames))
         for (int i = 0; i < frames; i++) Engine.Step();
-    else if (Enum.TryParse(linea, out tecla))
+    else if (Enum.TryParse(linea, out KeyCode tecla))
         Engine.Step(tecla);
-    else if (Enum.TryParse(linea, out tipo) && (boton = GameObject.FindObjectsOfType<BotonAgregarPoderController>().FirstOrDefault(b => b.tipo == tipo)) != null)
+    else if (Enum.TryParse(linea, out BotonAgregarPoderController.Type tipo) && (boton = GameObject.FindObjectsOfType<BotonAgregarPoderController>().FirstOrDefault(b => b.tipo == tipo)) != null)
         boton.mostrar();
     else if (SceneManager.activeSceneIndex == 0 && linea == "IniciarJuego")
         GameObject.FindObjectOfType<MenuInicialManager>().IniciarJuego();
