@@ -24,7 +24,10 @@ public class Poder_InvertirGravedad : Poder
 
     public override void Desactivar()
     {
-       // Flips back, so -3 returns to 3.
-       rigidbody.gravityScale *= -1;
+       // Flips back only while negative, so -3 returns to 3 and a scale never flipped stays.
+       if (rigidbody.gravityScale < 0)
+       {
+           rigidbody.gravityScale *= -1;
+       }
     }
 }
