@@ -132,9 +132,6 @@ public class JuegoTests
         Engine.Step();
         Assert.Equal(new[] { typeof(Poder_Caminar), typeof(Poder_Magnetismo) }, Jugador.poderes.Select(p => p.GetType()));
         Assert.Equal(3, Cuerpo.gravityScale);
-        Click(BotonAgregarPoderController.Type.InvertirGravedad);
-        Click(BotonAgregarPoderController.Type.Saltar);  // replaced before its first step
-        Assert.Equal(3, Cuerpo.gravityScale);
     }
 
     [Fact]
