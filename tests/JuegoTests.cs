@@ -39,7 +39,7 @@ public class JuegoTests
     static GameManager Manager => GameObject.FindObjectOfType<GameManager>();
 
     [Fact]
-    public void Job01_IniciarJuego_CargaElPrimerNivel()
+    public void IniciarJuego_CargaElPrimerNivel()
     {
         Cargar(0);
         GameObject.FindObjectOfType<MenuInicialManager>().IniciarJuego();
@@ -49,7 +49,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job02_SalirJuego_CierraElJuego()
+    public void SalirJuego_CierraElJuego()
     {
         Cargar(0);
         bool cerrado = false;
@@ -59,7 +59,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job03_Escape_VuelveAlMenuDesdeUnNivel()
+    public void Escape_VuelveAlMenuDesdeUnNivel()
     {
         Cargar(1);
         Engine.Step(KeyCode.Escape);
@@ -69,7 +69,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job04_ElJugadorCorreSolo_YSabeSiPisaUnaPlataforma()
+    public void ElJugadorCorreSolo_YSabeSiPisaUnaPlataforma()
     {
         Cargar(1);
         Pasos(60);
@@ -80,7 +80,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job05_Saltar_SoloCuandoPisa()
+    public void Saltar_SoloCuandoPisa()
     {
         Cargar(1);
         Click(BotonAgregarPoderController.Type.Saltar);
@@ -94,7 +94,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job06_InvertirGravedad_CambiaUnaVez_YElJugadorCaeHaciaArriba()
+    public void InvertirGravedad_CambiaUnaVez_YElJugadorCaeHaciaArriba()
     {
         Cargar(1);
         Click(BotonAgregarPoderController.Type.InvertirGravedad);
@@ -104,7 +104,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job07_Magnetismo_SostieneAlJugadorSobreLaPlataformaMagnetica_YAlReemplazarlaSeApaga()
+    public void Magnetismo_SostieneAlJugadorSobreLaPlataformaMagnetica_YAlReemplazarlaSeApaga()
     {
         Cargar(1);
         BoxCollider2D magnetica = GameObject.FindObjectOfType<PlataformaMagneticaController>().GetComponent<BoxCollider2D>();
@@ -123,7 +123,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job08_UnPoderExtraALaVez_ElNuevoReemplazaAlAnteriorTrasSuDesactivar()
+    public void UnPoderExtraALaVez_ElNuevoReemplazaAlAnteriorTrasSuDesactivar()
     {
         Cargar(1);
         Click(BotonAgregarPoderController.Type.InvertirGravedad);
@@ -135,7 +135,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job09_LaCamaraSigueSoloLaXDelJugador()
+    public void LaCamaraSigueSoloLaXDelJugador()
     {
         Cargar(1);
         Pasos(40);
@@ -145,7 +145,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job10_Perder_CongelaElJuego_YQReiniciaElNivel()
+    public void Perder_CongelaElJuego_YQReiniciaElNivel()
     {
         Cargar(1);
         PasosHastaCongelar();
@@ -163,7 +163,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job11_Ganar_CongelaElJuego_YWCargaElSiguienteNivel()
+    public void Ganar_CongelaElJuego_YWCargaElSiguienteNivel()
     {
         Cargar(1);
         Click(BotonAgregarPoderController.Type.Magnetismo);
@@ -176,7 +176,7 @@ public class JuegoTests
     }
 
     [Fact]
-    public void Job12_LaMusicaSobreviveALasEscenas_YWHaciaElMenuLaDestruye()
+    public void LaMusicaSobreviveALasEscenas_YWHaciaElMenuLaDestruye()
     {
         Cargar(0);
         MusicaManager musica = GameObject.FindObjectOfType<MusicaManager>();
