@@ -7,7 +7,7 @@ public class BotonAgregarPoderController : MonoBehaviour
         Saltar, InvertirGravedad, Magnetismo
     };
     
-    public BotonAgregarPoderController.Type tipo;
+    public Type tipo;
     public PlayerController playerController;
 
     void Start()
@@ -30,7 +30,7 @@ public class BotonAgregarPoderController : MonoBehaviour
     {
         switch(tipo)
         {
-            case BotonAgregarPoderController.Type.Saltar:
+            case Type.Saltar:
                 {
                     Poder_Saltar poder = new Poder_Saltar(playerController);
                     // The Poder_Saltar constructor leaves rigidbody unset; it must be assigned
@@ -39,7 +39,7 @@ public class BotonAgregarPoderController : MonoBehaviour
                     playerController.AgregarPoder(poder);
                     break;
                 }
-            case BotonAgregarPoderController.Type.InvertirGravedad:
+            case Type.InvertirGravedad:
                 {
                     // The body's gravityScale is captured here, at construction.
                     Poder_InvertirGravedad poder = new Poder_InvertirGravedad(playerController.gameObject.GetComponent<Rigidbody2D>());
@@ -47,7 +47,7 @@ public class BotonAgregarPoderController : MonoBehaviour
 
                     break;
                 }
-            case BotonAgregarPoderController.Type.Magnetismo:
+            case Type.Magnetismo:
                 {
                     Poder_Magnetismo poder = new Poder_Magnetismo(playerController);
                     playerController.AgregarPoder(poder);
