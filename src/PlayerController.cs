@@ -49,9 +49,9 @@ public class PlayerController : MonoBehaviour
     private void CheckearPiso()
     {
         //Agarra el centro del objeto y le hace un overlap para saber si toca algo 
-        float extraHeightText = 0.5f;
+        float extraHeight = 0.5f;
         // Sweeps the full collider box 0.5 units downward against plataformaLayerMask only.
-        RaycastHit2D raycastHit = Physics2D.BoxCast(boxCol2D.bounds.center, boxCol2D.bounds.size, 0f, Vector2.down, extraHeightText, plataformaLayerMask);
+        RaycastHit2D raycastHit = Physics2D.BoxCast(boxCol2D.bounds.center, boxCol2D.bounds.size, 0f, Vector2.down, extraHeight, plataformaLayerMask);
         estaEnElPiso = (raycastHit.collider != null);
     }
     #endregion
